@@ -23,6 +23,8 @@ namespace Fendavia.ModMenuCore
         public void LogHandler(string message, string stacktrace, LogType type)
         {
             this.sw.WriteLine(message);
+            // Flushed at once, so each message is in the file as soon as it is logged.
+            this.sw.Flush();
         }
 
         /// <summary>

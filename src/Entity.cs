@@ -51,9 +51,10 @@ namespace Fendavia.ModMenuCore
             // gives (5,3,7).
             from.position = new Vector3(to.position.x, (changeHeight == true ? to.position.y : from.position.y), to.position.z) + additionalPosition;
             
+            // The agent is warped to the same point as the transform.
             if (from.gameObject.GetComponent<NavMeshAgent>())
             {
-                from.gameObject.GetComponent<NavMeshAgent>().Warp(new Vector3(to.position.x, (changeHeight == true ? to.position.y : from.position.y), to.position.z) + additionalPosition);
+                from.gameObject.GetComponent<NavMeshAgent>().Warp(from.position);
             }
         }
 
