@@ -19,7 +19,7 @@ namespace ModMenuCore.Tests
             Engine.sceneBuilder = Build;
             Build("School");
             mod = new GameObject("Mod Menu").AddComponent<ModMenuBase>();
-            mod.characterNames = new[] { "Teacher" };
+            mod.characterNames = new[] { "Teacher", "Janitor" };
             mod.notebookNames = new[] { "Notebook 1" };
             mod.exits = new[] { new Vector3(0, 1, 40) };
         }
@@ -34,6 +34,7 @@ namespace ModMenuCore.Tests
             teacher.transform.position = new Vector3(10, 1, 5);
             teacher.AddComponent<NavMeshAgent>().speed = 3.5f;
             new GameObject("Notebook 1").transform.position = new Vector3(4, 1, 20);
+            new GameObject("Janitor").SetActive(false);
         }
 
         private static GameObject Find(string name)
@@ -65,6 +66,8 @@ namespace ModMenuCore.Tests
             Open();
             Assert.True(Shows("Mod Menu"));
             Assert.Equal(0, Time.timeScale);
+            Assert.Same(MenuGUI.white, GUI.skin.button.normal.background);
+            Assert.Equal(Color.white, MenuGUI.white.GetPixel(1, 1));
             Engine.Key(KeyCode.F1);
             Engine.Frame();
             Assert.Empty(Engine.drawn);
@@ -86,6 +89,7 @@ namespace ModMenuCore.Tests
         {
             Open();
             Click("Character Modifier");
+            Assert.True(Shows("Janitor"));
             Click("Teacher");
             // The "?" of the Behaviour row, the first row of the sub menu
             Engine.Click(615, 145);
