@@ -41,13 +41,9 @@ namespace UnityEngine
         {
             GameObject copy = new GameObject(original.name);
             copy.activeSelf = original.activeSelf;
+            copy.transform.SetParent(parent);
             copy.transform.localPosition = original.transform.localPosition;
             copy.transform.rotation = original.transform.rotation;
-            if (parent != null)
-            {
-                copy.transform.parentTransform = parent;
-                parent.children.Add(copy.transform);
-            }
             foreach (Component component in original.components.Where(c => c is not Transform))
             {
                 Component clone = (Component)component.MemberwiseClone();
@@ -69,7 +65,7 @@ namespace UnityEngine
         {
             if (o is GameObject gameObject)
             {
-                gameObject.transform.parentTransform?.children.Remove(gameObject.transform);
+                gameObject.transform.SetParent(null);
                 Kill(gameObject);
             }
             else if (o is Component component)
@@ -208,8 +204,8 @@ namespace UnityEngine
 
     public class Transform : Component, IEnumerable
     {
-        internal Transform parentTransform;
-        internal List<Transform> children = new List<Transform>();
+        private Transform parentTransform;
+        private List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition;
         public Quaternion rotation = Quaternion.identity;
