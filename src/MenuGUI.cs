@@ -72,13 +72,15 @@ namespace Fendavia.ModMenuCore
             // Initialising a valueStorer
             if (DefaultComponents.valueStorer[id] != null)
             {
-                // Text that differs from orgVal is replaced by it, except when it is empty or ends
-                // with '.'. This lets a partly typed number such as "2." stay in the field.
+                // Text that differs from orgVal is replaced by it, except when it is empty, a lone
+                // '-', ends with '.' or reads as orgVal's number. This lets a partly typed number
+                // such as "2.", "-" or "2.0" stay in the field.
                 if (DefaultComponents.valueStorer[id] != orgVal)
                 {
-                    if (DefaultComponents.valueStorer[id] != "")
+                    if (DefaultComponents.valueStorer[id] != "" && DefaultComponents.valueStorer[id] != "-")
                     {
-                        if (DefaultComponents.valueStorer[id][DefaultComponents.valueStorer[id].Length - 1].ToString() != ".")
+                        float typed;
+                        if (DefaultComponents.valueStorer[id][DefaultComponents.valueStorer[id].Length - 1].ToString() != "." && (float.TryParse(DefaultComponents.valueStorer[id], out typed) == false || typed != float.Parse(orgVal)))
                         {
                             DefaultComponents.valueStorer[id] = orgVal;
                         }

@@ -129,6 +129,18 @@ namespace ModMenuCore.Tests
             Engine.Type('.');
             Engine.Frame();
             Assert.Equal("2.", DefaultComponents.valueStorer[0]);
+
+            // A zero after the point and a leading minus stay while the number is typed
+            Engine.Type('0');
+            Engine.Type('5');
+            Assert.Equal(2.05f, value);
+            Engine.Key(KeyCode.Backspace);
+            Engine.Key(KeyCode.Backspace);
+            Engine.Key(KeyCode.Backspace);
+            Engine.Key(KeyCode.Backspace);
+            Engine.Type('-');
+            Engine.Type('3');
+            Assert.Equal(-3, value);
         }
 
         [Fact]
