@@ -112,7 +112,11 @@ namespace Fendavia.ModMenuCore
 
             list[id].character = character;
             list[id].name = forceOverwriteName == null ? character.name : forceOverwriteName;
-            // Each call creates a new label; the entry keeps only the newest.
+            // Each call creates a new label, and the entry's old one is destroyed.
+            if (list[id].gpsText)
+            {
+                Object.Destroy(list[id].gpsText.gameObject);
+            }
             list[id].gpsText = DefaultComponents.GPSText(character, gpsPos, forceOverwriteName);
             list[id].characterMesh = forceOverwriteCharacterMesh == null ? characterMesh : forceOverwriteCharacterMesh;
         }
