@@ -21,7 +21,7 @@ namespace Fendavia.ModMenuCore
         public static bool Button(float posX, float posY, string text, bool subMenu = false, int helpId = -1)
         {
             float buttonWidth = 270;
-            float helpSymbolPos = 253;
+            float dotsPos = 253;
             // Default-Button for the menues
             if (helpId != -1)
             {
@@ -40,7 +40,7 @@ namespace Fendavia.ModMenuCore
             else
             {
                 buttonWidth = 295;
-                helpSymbolPos = 278;
+                dotsPos = 278;
             }
 
             bool isButton = GUI.Button(new Rect(posX, posY, buttonWidth, 20), text);
@@ -49,7 +49,7 @@ namespace Fendavia.ModMenuCore
             if (subMenu)
             {
                 // The dots sit 17 px before the button's right edge: 253 of 270, or 278 of 295.
-                GUI.Label(new Rect(posX + helpSymbolPos, posY, 12, 20), "<color=#000000ff>...</color>");
+                GUI.Label(new Rect(posX + dotsPos, posY, 12, 20), "<color=#000000ff>...</color>");
             }
             return isButton;
 
