@@ -92,7 +92,7 @@ namespace Fendavia.ModMenuCore
                 DefaultComponents.valueStorer[id] = orgVal;
             }
             
-            float multiplierText = 203;
+            float multiplierPos = 203;
 
             // if the help Id is not "-1", then there is a help symbol, otherwise there is no symbol at all
             if (helpId != -1)
@@ -111,12 +111,12 @@ namespace Fendavia.ModMenuCore
             {
                 // Without the "?" the x label moves from 203 to 228, and the text field always
                 // starts 7 px further right.
-                multiplierText += 25;
+                multiplierPos += 25;
             }
 
             GUI.Label(new Rect(0, posY, 265, 20), text);
-            if (multiplier) { GUI.Label(new Rect(multiplierText, posY, 265, 20), "x"); }
-            DefaultComponents.valueStorer[id] = GUI.TextField(new Rect(multiplierText + 7, posY, 60, 20), DefaultComponents.valueStorer[id]);
+            if (multiplier) { GUI.Label(new Rect(multiplierPos, posY, 265, 20), "x"); }
+            DefaultComponents.valueStorer[id] = GUI.TextField(new Rect(multiplierPos + 7, posY, 60, 20), DefaultComponents.valueStorer[id]);
 
             try { return float.Parse(DefaultComponents.valueStorer[id]); }
             catch { }
